@@ -49,8 +49,8 @@ public class SoundControl : MonoBehaviour
 		s_dievoice = AddAudio ("Sounds/14-dievoice", false);
 
 		//music
-		m_music_gameplay = AddAudio ("Sounds/music_game_menu", true);
-		m_music_menu = AddAudio ("Sounds/music_loop_gameplay", true);
+		m_music_gameplay = AddAudio ("Sounds/music_loop_gameplay", true);
+		m_music_menu = AddAudio ("Sounds/music_game_menu", true);
 
 	}
 
