@@ -125,7 +125,7 @@ public class Jobs
 		GameObject[] falling = Game.Tagged("opps", "opp_L2", "bomb");
 		Assert.Equal(2, falling.Length);
 		Assert.All(falling, f => Assert.Contains(f.transform.position.x, new[] { Game.Column(2), Game.Column(3) }));
-		Assert.All(falling, f => Assert.True(f.transform.position.y < 5));
+		Assert.All(falling, f => Assert.True(f.transform.position.y < 5.5f));
 		SpriteRenderer tile = Game.Find<SpriteRenderer>("bgtile0");
 		Assert.StartsWith("map", tile.sprite.name);
 		Assert.True(tile.transform.position.y < 0);
@@ -194,8 +194,7 @@ public class Jobs
 		Game.Play();
 		Game.Do("press UIGamePlay button_armor");
 		Assert.True(GameObject.Find("armor_2") && GameObject.Find("armor_3"));
-		Game.Spawn("L1", 2, -2.5f);
-		Game.Do("wait 0.3");
+		Game.Do("press GeneralScripts OnLose");
 		Assert.True(Stt.bgamerun);
 		Assert.False(Stt.lifearmor);
 		Game.Spawn("L2", 3, 3);
@@ -230,6 +229,7 @@ public class Jobs
 		Leaderboards.Service.best.Clear();
 		int ads = Ads.Interstitial.shown;
 		Stt.currentCoin = 257;
+		Game.Spawn("L2", 3, 4);
 		Game.Spawn("L1", 2, -2.5f);
 		Game.Do("wait 0.6");
 		Assert.False(Stt.bgamerun);

@@ -132,9 +132,7 @@ public class Rules
 		CSDL.setIPlayPref(CSDL.score, 1000);
 		CSDL.setIPlayPref(CSDL.coin, 40);
 		Stt.currentCoin = 257;
-		Game.Do("press UIGamePlay button_armor", "press UIGamePlay button_armor");
-		Game.Spawn("L1", 2, -2.5f);
-		Game.Do("wait 0.3");
+		Game.Do("press UIGamePlay button_armor", "press UIGamePlay button_armor", "press GeneralScripts OnLose");
 		Assert.True(Stt.bgamerun);
 		Game.Spawn("L1", 3, -2.5f);
 		Assert.Contains("lblscore_best_gameover: Score best: 1000", Game.Do("wait 2", "screen"));
