@@ -12,7 +12,6 @@ namespace UnityEngine
 		public static Vector2 zero => new Vector2(0, 0);
 		public static Vector2 operator *(Vector2 v, float f) => new Vector2(v.x * f, v.y * f);
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y);
-		public override string ToString() => $"({x:0.##}, {y:0.##})";
 	}
 
 	public struct Vector3
@@ -27,7 +26,6 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator *(Vector3 v, float f) => new Vector3(v.x * f, v.y * f, v.z * f);
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-		public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
 	}
 
 	public struct Quaternion
@@ -37,8 +35,7 @@ namespace UnityEngine
 
 	public struct Bounds
 	{
-		public Vector3 center, size;
-		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
+		public Vector3 size;
 	}
 
 	public static class Mathf
@@ -80,14 +77,14 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
+		public virtual Bounds bounds => new Bounds();
 	}
 
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
 		public override Bounds bounds =>
-			new Bounds(transform.position, sprite ? new Vector3(sprite.size.x * transform.localScale.x, sprite.size.y * transform.localScale.y) : Vector3.zero);
+			new Bounds { size = sprite ? new Vector3(sprite.size.x * transform.localScale.x, sprite.size.y * transform.localScale.y) : Vector3.zero };
 	}
 
 	public class Animator : Behaviour
