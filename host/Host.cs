@@ -35,8 +35,9 @@ public static class Host
 	public static void Command(string line, TextWriter output)
 	{
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		GameObject target = w.Length > 1 ? GameObject.Find(w[1]) : null;
-		if ((w.FirstOrDefault() == "press" || w.FirstOrDefault() == "toggle") && target == null)
+		bool aimed = w.FirstOrDefault() == "press" || w.FirstOrDefault() == "toggle";
+		GameObject target = aimed ? GameObject.Find(w[1]) : null;
+		if (aimed && target == null)
 		{
 			output.WriteLine("no active object " + w[1]);
 			return;
