@@ -60,6 +60,8 @@ public class UIGamePlay : MonoBehaviour {
 
 	public void button_reload(){
 		soundcontrol.sbuttonClick ();
+		// Reloading from the pause panel must not carry the frozen time into the new scene.
+		Time.timeScale=1;
 		Application.LoadLevelAsync (Application.loadedLevel);
 	}
 

@@ -129,6 +129,9 @@ public class Jobs
 		SpriteRenderer tile = Game.Find<SpriteRenderer>("bgtile0");
 		Assert.StartsWith("map", tile.sprite.name);
 		Assert.True(tile.transform.position.y < 0);
+		tile.transform.position = new Vector3(0, -9.99f, 0);
+		Game.Do("wait 0.02");
+		Assert.Equal(9.99f, tile.transform.position.y, 3);
 	}
 
 	[Fact]
@@ -254,7 +257,8 @@ public class Jobs
 		Assert.Empty(Game.Tagged("opps", "opp_L2", "bomb"));
 		Game.Do("press UIGamePlay button_pause");
 		Assert.Equal(1, Time.timeScale);
-		Assert.Contains("group_playgame/btnplay: PLAY", Game.Do("press UIGamePlay button_reload", "wait 0.04", "screen"));
+		Assert.Contains("group_playgame/btnplay: PLAY", Game.Do("press UIGamePlay button_pause", "press UIGamePlay button_reload", "wait 0.04", "screen"));
+		Assert.Equal(1, Time.timeScale);
 		Game.Do("key escape", "wait 0.02");
 		Assert.Equal("SelectLevel", Engine.scene);
 		Engine.LoadScene("MapLevel1");
