@@ -77,20 +77,20 @@ public class SoundControl : MonoBehaviour
 	{
 		// Volume is read from the saved sound setting on every play, so a changed setting applies
 		// to the next play.
-		s_buttonClick.volume = (float)CSDL.getIPlayPref (CSDL.sound);
+		s_buttonClick.volume = CSDL.getIPlayPref (CSDL.sound);
 		s_buttonClick.Play ();
 	}
 
 	public void sshoot4 ()
 	{
-		s_shoot4.volume = (float)CSDL.getIPlayPref (CSDL.sound);
+		s_shoot4.volume = CSDL.getIPlayPref (CSDL.sound);
 		s_shoot4.Play ();
 	}
 		
 
 	public void sshoot2 ()
 	{
-		s_shoot2.volume = (float)CSDL.getIPlayPref (CSDL.sound);
+		s_shoot2.volume = CSDL.getIPlayPref (CSDL.sound);
 		s_shoot2.Play ();
 	}
 
@@ -101,32 +101,32 @@ public class SoundControl : MonoBehaviour
 
 	public void sshoot1 ()
 	{
-		s_shoot1.volume = (float)CSDL.getIPlayPref (CSDL.sound);
+		s_shoot1.volume = CSDL.getIPlayPref (CSDL.sound);
 		s_shoot1.Play ();
 	}
 
 	public void sshoot3 ()
 	{
-		s_shoot3.volume = (float)CSDL.getIPlayPref (CSDL.sound);
+		s_shoot3.volume = CSDL.getIPlayPref (CSDL.sound);
 		s_shoot3.Play ();
 	}
 
 	public void sSkillIce ()
 	{
-		s_skillice.volume = (float)CSDL.getIPlayPref (CSDL.sound);
+		s_skillice.volume = CSDL.getIPlayPref (CSDL.sound);
 		s_skillice.Play ();
 	}
 
 	public void sLevelComplete ()
 	{
-		s_levelcomplete.volume = (float)CSDL.getIPlayPref (CSDL.sound);
+		s_levelcomplete.volume = CSDL.getIPlayPref (CSDL.sound);
 		s_levelcomplete.Play ();
 	}
 
 
 	public void sExplosion ()
 	{
-		s_explosion.volume = (float)CSDL.getIPlayPref (CSDL.sound);
+		s_explosion.volume = CSDL.getIPlayPref (CSDL.sound);
 		s_explosion.Play ();
 	}
 
@@ -139,7 +139,7 @@ public class SoundControl : MonoBehaviour
 
 		// A random pitch from 0.5 up to 1.9 makes repeated deaths sound different.
 		s_humanDie.pitch = Random.Range (0.5f, 1.9f);
-		s_humanDie.volume = (float)CSDL.getIPlayPref (CSDL.sound);
+		s_humanDie.volume = CSDL.getIPlayPref (CSDL.sound);
 		s_humanDie.Play ();
 	}
 
@@ -149,7 +149,7 @@ public class SoundControl : MonoBehaviour
 			s_itemCollect.Stop ();
 		}
 
-		s_itemCollect.volume = (float)CSDL.getIPlayPref (CSDL.sound);
+		s_itemCollect.volume = CSDL.getIPlayPref (CSDL.sound);
 		s_itemCollect.Play ();
 	}
 
@@ -159,7 +159,7 @@ public class SoundControl : MonoBehaviour
 			s_itemGunCollect.Stop ();
 		}
 
-		s_itemGunCollect.volume = (float)CSDL.getIPlayPref (CSDL.sound);
+		s_itemGunCollect.volume = CSDL.getIPlayPref (CSDL.sound);
 		s_itemGunCollect.Play ();
 	}
 
@@ -169,13 +169,13 @@ public class SoundControl : MonoBehaviour
 			s_itemGiveAddCollect.Stop ();
 		}
 
-		s_itemGiveAddCollect.volume = (float)CSDL.getIPlayPref (CSDL.sound);
+		s_itemGiveAddCollect.volume = CSDL.getIPlayPref (CSDL.sound);
 		s_itemGiveAddCollect.Play ();
 	}
 
 	public void sDieVoice()
 	{
-		s_dievoice.volume = (float)CSDL.getIPlayPref (CSDL.sound);
+		s_dievoice.volume = CSDL.getIPlayPref (CSDL.sound);
 		s_dievoice.Play ();
 	}
 
