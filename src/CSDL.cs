@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class CSDL : MonoBehaviour
 {
-    public CSDL()
-    {
-    }
-
     public static string KEY_player = "player"; 
     public static string coin = "coin";
     public static string score = "score";

@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class Constrains
 {
-    public Constrains()
-    {
-    }
-
     /// <summary>
     /// These fields are public, static and mutable, so any script can change them at run time.
     /// </summary>
