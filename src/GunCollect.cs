@@ -14,10 +14,9 @@ public class GunCollect : MonoBehaviour
         uiGamePlay = GameObject.Find("UIGamePlay").GetComponent<UIGamePlay>();
         myAnimator = GetComponent<Animator>();
         soundControl = FindObjectOfType<SoundControl>();
-        int number = 0;
         // The integer Random.Range excludes its upper bound, so tt is 1 to 8. tt is read back on
         // pickup as the weapon number passed to showTextGun.
-        number = Random.Range(1, 9);
+        int number = Random.Range(1, 9);
         switch (number)
         {
             case 1:
@@ -70,8 +69,7 @@ public class GunCollect : MonoBehaviour
         // Player contact collects the pickup whether or not actiontriger is set.
         if (other.gameObject.tag == "myplayer")
         {
-            int k = myAnimator.GetInteger("tt");
-            uiGamePlay.showTextGun(k);
+            uiGamePlay.showTextGun(myAnimator.GetInteger("tt"));
             Destroy(gameObject);
         }
     }

@@ -267,7 +267,7 @@ public class PlayerControl : MonoBehaviour
 	private void shootlaze ()
 	{
 		if (clickshoot != 0 && Stt.bgamerun) {
-			GameObject bullet = Instantiate (shoot_laze, lstmyplayer [clickshoot - 1].transform.position, Quaternion.identity)as GameObject;
+			Instantiate (shoot_laze, lstmyplayer [clickshoot - 1].transform.position, Quaternion.identity);
 			soundControl.sshoot3 ();
 
 		}
@@ -276,7 +276,7 @@ public class PlayerControl : MonoBehaviour
 	private void shootlua ()
 	{
 		if (clickshoot != 0 && Stt.bgamerun) {
-			GameObject bullet = Instantiate (shoot_lua, lstmyplayer [clickshoot - 1].transform.position + Vector3.up, Quaternion.identity)as GameObject;
+			Instantiate (shoot_lua, lstmyplayer [clickshoot - 1].transform.position + Vector3.up, Quaternion.identity);
 			soundControl.sshoot2 ();
 
 		}
