@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class GunCollect : MonoBehaviour
 {
-    private bool actiontriger;
+    private bool actiontrigger;
     private Animator myAnimator;
     private UIGamePlay uiGamePlay;
     private SoundControl soundControl;
@@ -54,7 +54,7 @@ public class GunCollect : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D other)
     {
-        if (actiontriger)
+        if (actiontrigger)
         {
             if (other.gameObject.tag == "shoot_thuong" || other.gameObject.tag == "shoot_laze" || other.gameObject.tag == "shoot_lua" || other.gameObject.tag == "shoot_lienthanh")
             {
@@ -66,7 +66,7 @@ public class GunCollect : MonoBehaviour
                 soundControl.sItemCollect();
             }
         }
-        // Player contact collects the pickup whether or not actiontriger is set.
+        // Player contact collects the pickup whether or not actiontrigger is set.
         if (other.gameObject.tag == "myplayer")
         {
             uiGamePlay.showTextGun(myAnimator.GetInteger("tt"));
@@ -76,7 +76,7 @@ public class GunCollect : MonoBehaviour
 
     private void invokeactiontrigger()
     {
-        actiontriger = true;
+        actiontrigger = true;
     }
 
     private void invokedestroy_bomb()

@@ -10,7 +10,7 @@ public class OppObject : MonoBehaviour {
 	GeneralScripts generalscripts;
 	SoundControl soundcontrol;
 	GameObject guncollect;
-	int line_seft;
+	int line_self;
 	GameObject PsBum;
 	UIGamePlay uiGamePlay;
 
@@ -35,7 +35,7 @@ public class OppObject : MonoBehaviour {
 	}
 
 	void reviceNumberLine(int line_number){
-		line_seft = line_number;
+		line_self = line_number;
 	}
 
 	void OnCollisionEnter2D(Collision2D coll) {
@@ -89,7 +89,7 @@ public class OppObject : MonoBehaviour {
 	}
 
 	void oppdie(){
-		switch(line_seft){
+		switch(line_self){
 			case 1:
 				Stt.line1_opps -= 1;
 				break;

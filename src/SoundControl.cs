@@ -62,12 +62,12 @@ public class SoundControl : MonoBehaviour
 	{
 		AudioClip newClip = (AudioClip)Resources.Load (pathsound);
 
-		AudioSource audionNew = this.gameObject.AddComponent<AudioSource> ();
-		audionNew.clip = newClip;
-		audionNew.loop = loop;
+		AudioSource audioNew = this.gameObject.AddComponent<AudioSource> ();
+		audioNew.clip = newClip;
+		audioNew.loop = loop;
 
-		audionNew.playOnAwake = false;
-		return audionNew;
+		audioNew.playOnAwake = false;
+		return audioNew;
 	}
 		
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class UISelectPlayer : MonoBehaviour {
-	public static UISelectPlayer instace;
+	public static UISelectPlayer instance;
 	public Text text_coin_current;
 	public Sprite[] lstSprite=new Sprite[6];
 	public Image imgHeroSelect;
@@ -11,7 +11,7 @@ public class UISelectPlayer : MonoBehaviour {
 	
 	void Awake(){
 		// Keys are set up in Awake so Start and other scripts can read preferences through CSDL.
-		instace = this;
+		instance = this;
 		CSDL.initKey ();
 	}
 	// Use this for initialization

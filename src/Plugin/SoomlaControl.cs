@@ -25,7 +25,7 @@ namespace Plugin {
 
 		void onPurchased(string item){
 			CSDL.setIPlayPref (item, 1);
-			UISelectPlayer.instace.loadButtonBuy ();
+			UISelectPlayer.instance.loadButtonBuy ();
 		}
 	}
 }
